@@ -28,7 +28,7 @@ public class Character_stats : MonoBehaviour {
 
     public void SetHealth(float Health)
     {
-        Health = 100;
+        this.Health = 100;
     }
 
 }

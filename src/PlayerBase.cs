@@ -24,7 +24,7 @@ public class PlayerBase : MonoBehaviour
 
     private void UpdateScorePanel()
     {
-        Text display = GameObject.Find("MyPlayer/StatsPanel/Tab/PlayerList").GetComponent<Text>();
+        Text display = GameObject.Find("MyPlayer").transform.FindChild("StatsPanel/Tab/PlayerList").GetComponent<Text>();
         display.text = "HIGHSCORE:\n";
         foreach (KeyValuePair<string, int> pair in this.Scores)
         {

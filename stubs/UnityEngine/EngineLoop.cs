@@ -101,6 +101,10 @@ namespace UnityEngine
                 if (inv.owner == null) { invokes.Remove(inv); continue; }
                 if (Time.time >= inv.next && inv.owner.gameObject.activeInHierarchy) { inv.next += inv.rate; Call(inv.owner, inv.method); }
             }
+            // Scripts made during Update start before physics can send them a message.
+            live = LiveComponents().OfType<Behaviour>().ToList();
+            foreach (Behaviour b in live)
+                if (Runs(b) && !b.started) { b.started = true; Call(b, "Start"); }
             foreach (Behaviour b in live)
                 if (Runs(b) && b.started) Call(b, "FixedUpdate");
             Physics.Step();
@@ -128,7 +132,7 @@ namespace UnityEngine
         }
 
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
-        internal static MethodInfo Method(Type type, string name)
+        public static MethodInfo Method(Type type, string name)
         {
             string key = type.FullName + "." + name;
             if (!methods.TryGetValue(key, out MethodInfo m))
