@@ -167,7 +167,7 @@ namespace Example
             Add<Scanline>(ui, s => s.scanLineImage = new Texture2D(4, 4) { name = "scanline" });
             GameObject music = Hidden(Make("Music", p));
             Add<AudioSource>(music);
-            Add<Music>(music, m => m.songs = new[] { new AudioClip("song1", 120), new AudioClip("song2", 90) });
+            Add<Music>(music, m => m.songs = new[] { new AudioClip("song1", 3), new AudioClip("song2", 2) });
 
             GameObject stats = Hidden(Make("StatsPanel", p, 0, 0, 0, true));
             Add<Slider>(Make("StaminaSlider", stats, 0, 0, 0, true));
@@ -350,7 +350,7 @@ namespace Example
             };
             GameObject core = part("Core", holder, 0);
             core.layer = Enemy;
-            Box(core, 1, 1, 1);
+            Box(core, 1.2f, 1.2f, 1.2f);
             ParticleSystem sparks = Add<ParticleSystem>(Make("Electricity", core));
             Add<Turret_Core>(core, c => { c.Death_Flash = deathFlash; c.Electricity = sparks; });
             GameObject shield = part("Shield", frame, 1.2f);

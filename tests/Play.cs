@@ -21,7 +21,7 @@ static class Play
     /// <summary>Enters the arena and joins as Alice; MyPlayer stands at Spawn1, facing north.</summary>
     public static GameObject Join(params string[] lines)
     {
-        Boot("wait 300", "call Canvas ChangeToScene 2", "wait 4", "text Name_Canvas/NameEntry/PlayerName Alice", "call Name_Canvas/NameEntry SetText", "wait 2");
+        Boot("wait 300", "call Canvas ChangeToScene 2", "wait 5", "text Name_Canvas/NameEntry/PlayerName Alice", "call Name_Canvas/NameEntry SetText", "wait 2");
         Lines(lines);
         return Find("MyPlayer");
     }
