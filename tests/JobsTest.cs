@@ -117,4 +117,114 @@ public class JobsTest
         Assert.Equal(100, Pc.Health);
         Assert.False(Find("StandbyCamera").activeSelf);
     }
+
+    [Fact]
+    public void Cameras()
+    {
+        Join("wait 30");
+        Assert.True(Find("MyPlayer/MainCam/Cam3rd/Camera3rd").transform.localPosition.z > -0.9f);
+        Lines("down POV", "wait 1", "up POV", "down Fire2", "wait 1");
+        Assert.True(Get<Camera>("MyPlayer/ScopedCam").enabled);
+        Assert.False(Get<Camera>("MyPlayer/FPSCam").enabled);
+        Lines("up Fire2", "wait 1");
+        Assert.True(Get<Camera>("MyPlayer/FPSCam").enabled && !Get<Camera>("MyPlayer/ScopedCam").enabled);
+        Lines("down POV", "wait 1", "up POV", "down Fire2", "wait 1");
+        Assert.True(Get<Camera>("MyPlayer/MainCam/Camera3rdzoom").enabled && !Get<Camera>("MyPlayer/MainCam/Cam3rd/Camera3rd").enabled);
+        Lines("up Fire2", "down Z", "wait 1");
+        Assert.Equal(-0.398f, Find("MyPlayer/MainCam/Camera3rdzoom").transform.localPosition.x);
+        Assert.Equal(0.48f, Find("MyPlayer/MainCam/Cam3rd").transform.localPosition.x);
+        Assert.Equal(Get<Camera>("MyPlayer/MainCam/Cam3rd/Camera3rd"), Camera.main);
+    }
+
+    [Fact]
+    public void Weapons()
+    {
+        Join();
+        Stand(10, 0, 0);
+        var shots = new[] { ("1", 0, "Bullet(Clone)", 1), ("2", 0, "Smallbullet(Clone)", 2), ("2", 1, "EnforcerBullet(Clone)", 5),
+            ("1", 1, "Slugs(Clone)", 6), ("3", 0, "Hook(Clone)", 3), ("4", 0, "JumpNade(Clone)", 4), ("4", 1, "Grenade(Clone)", 7) };
+        foreach (var (key, switches, projectile, weapon) in shots)
+        {
+            Lines("down " + key, "wait 1", "up " + key);
+            for (int i = 0; i < switches; i++) Lines("down WepSwitch", "wait 1", "up WepSwitch");
+            Lines("wait 100");
+            Assert.True((bool)typeof(Shooting).GetField("weapon" + weapon + "equip").GetValue(Gun));
+            int before = Gun.bullets;
+            Fire();
+            Assert.Equal(before - 1, Gun.bullets);
+            Assert.True(EngineLoop.Roots().Any(r => r.name == projectile), projectile);
+        }
+        Lines("axis Mouse_ScrollWheel -1", "wait 1", "axis Mouse_ScrollWheel 0", "wait 100");
+        Assert.True(Gun.WeaponNumber == 1 && Gun.weapon6equip);
+        Fire();
+        Lines("wait 100", "down Reload", "wait 1", "up Reload");
+        Assert.Equal(7, Gun.weapon6bullets);
+        Lines("wait 50");
+        Assert.Equal(8, Gun.weapon6bullets);
+        Lines("down WepSwitch", "wait 1", "up WepSwitch", "wait 60", "down Reload", "wait 1", "up Reload");
+        Assert.Equal(30, Gun.weapon1bullets);
+        Assert.False(Gun.Canfire);
+        Lines("wait 120");
+        Assert.True(Gun.Canfire);
+        Lines("down 2", "wait 1", "up 2", "down POV", "wait 1", "up POV", "down Fire2", "wait 1");
+        Assert.False(Find("MyPlayer/StatsPanel/Crosshairs").activeSelf);
+        Lines("up Fire2", "wait 1");
+        Assert.True(Find("MyPlayer/StatsPanel/Crosshairs").activeSelf);
+    }
+
+    [Fact]
+    public void Bullets()
+    {
+        Join();
+        Fire();
+        Lines("wait 1");
+        Assert.Equal(65, Get<Target>("Target1").Hits);
+        Assert.True(Find("MyPlayer/StatsPanel/HitMark").activeSelf);
+        Lines("wait 60");
+        Assert.False(Find("MyPlayer/StatsPanel/HitMark").activeSelf);
+        Stand(-9, 0, -90);
+        Lines("wait 30");
+        Fire();
+        Lines("wait 2");
+        Assert.Equal(100, Get<Turret_Core>("Hornet_Turret/Hornet/Core").Health);
+        Assert.DoesNotContain("Error", Out.ToString());
+        Assert.DoesNotContain("Exception", Out.ToString());
+    }
+
+    [Fact]
+    public void Grapple()
+    {
+        GameObject me = Join();
+        Stand(10, 0, 0);
+        Lines("down 3", "wait 1", "up 3", "wait 2");
+        Fire();
+        Lines("wait 6");
+        Assert.False(Pc.gravity);
+        GameObject hook = Find("Hook(Clone)");
+        LineRenderer rope = Get<LineRenderer>("Hook(Clone)/Line");
+        Assert.Equal(hook.transform.position, rope.GetPosition(0));
+        Assert.Equal(Find("MyPlayer/Soldier/AnimationPuppet/globalMove01/Joints01/SpineHipsJoint/SpineAbdomenJoint/SpineChestJoint/SpineSternumJoint/r_shoulder/joint2_1/r_uparm/r_elbow/r_botarm/r_wrist/Grapple/Cube").transform.position, rope.GetPosition(1));
+        Lines("wait 40");
+        Assert.InRange(me.transform.position.z, 18.5f, 19.1f);
+        Assert.True(Pc.gravity);
+    }
+
+    [Fact]
+    public void JumpNade()
+    {
+        GameObject me = Join();
+        Stand(10, 0, 0);
+        Lines("down 4", "wait 1", "up 4", "wait 2");
+        Fire();
+        GameObject nade = Find("JumpNade(Clone)");
+        AudioSource sound = nade.GetComponent<AudioSource>();
+        Lines("wait 50");
+        Assert.False(Pc.gravity);
+        Vector3 landing = nade.transform.position;
+        Lines("wait 20");
+        Assert.InRange(me.transform.position.z, landing.z - 0.6f, landing.z);
+        Assert.True(Pc.gravity);
+        Assert.True(me.GetComponent<NetworkChar>().streams);
+        Assert.Equal("teleport", sound.played.Single().name);
+    }
 }
