@@ -227,4 +227,150 @@ public class JobsTest
         Assert.True(me.GetComponent<NetworkChar>().streams);
         Assert.Equal("teleport", sound.played.Single().name);
     }
+
+    [Fact]
+    public void Grenade()
+    {
+        Join();
+        Stand(-5, 0, -90);
+        Lines("down 4", "wait 1", "up 4", "down WepSwitch", "wait 1", "up WepSwitch", "wait 2");
+        Fire();
+        Lines("wait 150");
+        Assert.Throws<System.InvalidOperationException>(() => Find("Hornet_Turret"));
+        Assert.Contains(EngineLoop.Roots(), r => r.tag == "Death");
+        Assert.True(Get<Target>("Target1").Hits < 100 && Get<Target>("Target2").Hits < 100);
+        Assert.Equal(150, Get<Turret_Core>("Turtle_Turret/Turtle/Shell/Core").Health);
+    }
+
+    [Fact]
+    public void Turrets()
+    {
+        GameObject me = Join("wait 30");
+        Quaternion rotor = Find("Turtle_Turret/Turtle/Rotor").transform.rotation;
+        Vector3 patrol = Find("Turtle_Turret").transform.forward;
+        Stand(-14, 0, -90);
+        Lines("wait 40");
+        Turret turret = Get<Turret>("Hornet_Turret");
+        Assert.True(turret.detected && turret.shoot);
+        Assert.Equal(90, Pc.Health);
+        Assert.Equal(90, Get<Character_stats>("MyPlayer").Health);
+        Stand(-9, 0, -90);
+        Lines("wait 2");
+        Assert.False(turret.detected);
+        Lines("down 1", "wait 1", "up 1", "wait 40");
+        Fire();
+        Lines("wait 2");
+        Assert.Equal(100, Get<Turret_Core>("Hornet_Turret/Hornet/Core").Health);
+        Stand(-9, -0.3f, -90);
+        Lines("axis Mouse_Y 1.6", "wait 1", "axis Mouse_Y 0", "wait 30");
+        Fire();
+        Lines("wait 2");
+        Assert.Throws<System.InvalidOperationException>(() => Find("Hornet_Turret/Hornet/Shield"));
+        Lines("axis Mouse_Y -1.6", "wait 1", "axis Mouse_Y 0");
+        for (int i = 0; i < 2; i++) Lines("wait 30", "down Fire1", "wait 1", "up Fire1", "wait 2");
+        Assert.Throws<System.InvalidOperationException>(() => Find("Hornet_Turret"));
+        Assert.Contains(EngineLoop.Roots(), r => r.tag == "Death");
+        Lines("wait 400");
+        Assert.NotEqual(rotor, Find("Turtle_Turret/Turtle/Rotor").transform.rotation);
+        Assert.True(Vector3.Dot(patrol, Find("Turtle_Turret").transform.forward) < -0.9f);
+    }
+
+    [Fact]
+    public void Targets()
+    {
+        Join("call Target1 TakeDamage 60");
+        Assert.Equal(40, Get<Target>("Target1").Hits);
+        Lines("call Target1 TakeDamage 60");
+        Assert.Equal(0, Get<Target>("Target1").Hits);
+        Assert.Equal("Red", Get<Renderer>("Target1").material.name);
+        Lines("call Target2 TakeDamage 100");
+        Assert.Equal(100, Get<Target>("Target2").Hits);
+        Assert.Equal("Green", Get<Renderer>("Target2").material.name);
+    }
+
+    [Fact]
+    public void Chat()
+    {
+        GameObject me = Join("down Y", "wait 1", "up Y");
+        InputField input = Get<InputField>("MyPlayer/StatsPanel/Chat/InputField");
+        Assert.True(input.interactable && input.isFocused);
+        Assert.False(me.GetComponent<CharacterController>().enabled);
+        Lines("call MyPlayer/StatsPanel/Chat AddChatEvent hello there", "call MyPlayer/StatsPanel/Chat AddChatEvent", "wait 1");
+        Text chat = Get<Text>("SceneCam/Chat_Camera/StatsPanel/Chat/ChatText");
+        Assert.Equal("Alice: hello there\n", chat.text);
+        for (int i = 1; i <= 9; i++) Lines("call MyPlayer/StatsPanel/Chat AddChatEvent line" + i);
+        Lines("wait 1");
+        Assert.Equal(string.Concat(Enumerable.Range(2, 8).Select(i => "Alice: line" + i + "\n")), chat.text);
+        Lines("down Return", "wait 1", "up Return");
+        Assert.False(input.interactable);
+        Assert.True(me.GetComponent<CharacterController>().enabled);
+        Lines("wait 600");
+        Assert.Equal(0, Get<Image>("SceneCam/Chat_Camera/StatsPanel/Chat").alpha);
+        Assert.Equal(0, input.image.alpha);
+    }
+
+    [Fact]
+    public void ScoreboardAndKills()
+    {
+        Join("remote spawn Player 0 1 5", "wait 1", "remote move Player(Clone) 0 1 5", "wait 2");
+        for (int i = 0; i < 3; i++) Lines("wait 30", "down Fire1", "wait 1", "up Fire1", "wait 2");
+        Assert.True(Get<Player_Controller>("Player(Clone)").Health <= 0);
+        Assert.Equal(1, Get<PlayerBase>("_SCRIPTS").Scores["Alice"]);
+        Assert.DoesNotContain("Exception", Out.ToString());
+        Lines("down Tab", "wait 1");
+        Assert.Equal("HIGHSCORE:\n - Alice = 1\n", Get<Text>("MyPlayer/StatsPanel/Tab/PlayerList").text);
+    }
+
+    [Fact]
+    public void RemotePlayers()
+    {
+        GameObject me = Join("remote spawn Player 3 1 5", "wait 2");
+        GameObject other = Find("Player(Clone)");
+        Assert.Equal(2001, other.GetComponent<PhotonView>().viewID);
+        Lines("remote move Player(Clone) 3 1 5", "remote rpc Player(Clone)/NameCanvas/Panel/PlayerNameTag SetText Bob", "wait 60");
+        Assert.Equal(5, other.transform.position.z, 1);
+        Assert.Equal("Bob", Get<Text>("Player(Clone)/NameCanvas/Panel/PlayerNameTag").text);
+        object[] sent = PhotonServer.LastStream(1001);
+        Assert.Equal(me.transform.rotation, sent[0]);
+        Assert.Equal(me.transform.position, sent[1]);
+    }
+
+    [Fact]
+    public void Hud()
+    {
+        Join("down M", "wait 1", "up M");
+        Assert.Contains("texture crosshair at (x:624, y:344, width:32, height:32)", GUI.drawn);
+        Assert.Contains("texture scanline at (x:0, y:0, width:1280, height:720)", GUI.drawn);
+        Assert.False(Get<MotionBlur>("MyPlayer/FPSCam").enabled);
+        Lines("down N", "wait 1", "up N");
+        Assert.True(Get<MotionBlur>("MyPlayer/FPSCam").enabled);
+        Lines("axis Mouse_Y 100", "wait 3", "axis Mouse_Y 0");
+        Assert.Equal(80, Get<Soldier_Animator>("MyPlayer/Soldier").rotation);
+        Lines("wait 200");
+        Assert.True(Get<AudioSource>("MyPlayer/Music").played.Count >= 2);
+    }
+
+    [Fact]
+    public void CharacterStatsAndScore()
+    {
+        Join();
+        Get<Character_stats>("MyPlayer").Health = 70;
+        Lines("call MyPlayer SetHealth 0");
+        Assert.Equal(100, Get<Character_stats>("MyPlayer").Health);
+        Score score = new GameObject("Score").AddComponent<Score>();
+        Lines("call Score KillConfirmed 5", "call Score KillConfirmed 2");
+        Assert.Equal(7, score.points);
+    }
+
+    [Fact]
+    public void Walker()
+    {
+        Join("axis Vertical 1", "wait 30");
+        GameObject walker = Find("Walker");
+        Assert.InRange(walker.transform.position.z, -7.2f, -6.8f);
+        Lines("down Jump", "wait 5");
+        Assert.True(walker.transform.position.y > 1.5f);
+        Lines("up Jump", "wait 60");
+        Assert.Equal(1, walker.transform.position.y, 2);
+    }
 }
