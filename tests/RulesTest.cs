@@ -1,0 +1,93 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static Play;
+
+/// <summary>The rules, branches and error paths that the jobs rest on.</summary>
+public class RulesTest
+{
+    static Shooting Gun { get { return Find("MyPlayer").GetComponentInChildren<Shooting>(); } }
+    static void Fire() { Lines("down Fire1", "wait 1", "up Fire1", "wait 1"); }
+
+    [Fact]
+    public void EmptyClipReloadsByItself()
+    {
+        Join();
+        Gun.weapon1bullets = 1;
+        Fire();
+        Lines("wait 1");
+        Assert.Equal(30, Gun.weapon1bullets);
+        Assert.False(Gun.Canfire);
+        Lines("wait 40");
+        Fire();
+        Assert.Equal(30, Gun.bullets);
+    }
+
+    [Fact]
+    public void FireRateHoldsTheNextShot()
+    {
+        Join();
+        Fire();
+        Lines("wait 10");
+        Fire();
+        Assert.Equal(29, Gun.bullets);
+        Lines("wait 20");
+        Fire();
+        Assert.Equal(28, Gun.bullets);
+    }
+
+    [Fact]
+    public void NadesNeverReload()
+    {
+        Join();
+        Find("MyPlayer").transform.position = new Vector3(10, 1, 0);
+        Lines("down 4", "wait 1", "up 4", "wait 2");
+        Fire();
+        Lines("wait 70");
+        Fire();
+        Lines("wait 70", "down Reload", "wait 1", "up Reload", "wait 200");
+        Assert.Equal(0, Gun.weapon4bullets);
+        Assert.False(Gun.Canfire);
+    }
+
+    [Fact]
+    public void TurretCoreDamageGoesByBulletName()
+    {
+        GameObject me = Join();
+        me.transform.position = new Vector3(-9, 1, -0.3f);
+        me.transform.rotation = Quaternion.Euler(0, -90, 0);
+        Turret_Core core = Get<Turret_Core>("Hornet_Turret/Hornet/Core");
+        Lines("down 2", "wait 1", "up 2", "wait 2");
+        Fire();
+        Lines("wait 2");
+        Assert.Equal(125, core.Health);
+        Lines("down WepSwitch", "wait 1", "up WepSwitch", "wait 10");
+        Fire();
+        Lines("wait 2");
+        Assert.Equal(95, core.Health);
+    }
+
+    [Fact]
+    public void OpenRoomIsJoinedWithoutCreatingOne()
+    {
+        Boot("remote room", "wait 300", "call Canvas ChangeToScene 2", "wait 5");
+        Assert.Contains("OnJoinedLobby\nOnJoinedRoom", Out.ToString().Replace("\r", ""));
+        Assert.DoesNotContain("OnPhotonRandomJoinFailed", Out.ToString());
+        Assert.Contains("label Joined", GUI.drawn);
+    }
+
+    [Fact]
+    public void RemoteNameStaysOffTheLocalTag()
+    {
+        Join("remote rpc MyPlayer/NameCanvas/Panel/PlayerNameTag SetText Eve", "wait 2");
+        Assert.Equal("Alice", Get<Text>("MyPlayer/NameCanvas/Panel/PlayerNameTag").text);
+    }
+
+    [Fact]
+    public void EmptyNameSpawnsNobody()
+    {
+        Boot("wait 300", "call Canvas ChangeToScene 2", "wait 5", "call Name_Canvas/NameEntry SetText", "wait 2");
+        Assert.Throws<System.InvalidOperationException>(() => Find("MyPlayer"));
+        Assert.True(Find("Name_Canvas").activeSelf);
+    }
+}
