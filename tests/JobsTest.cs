@@ -236,6 +236,7 @@ public class JobsTest
         Lines("down 4", "wait 1", "up 4", "down WepSwitch", "wait 1", "up WepSwitch", "wait 2");
         Fire();
         Lines("wait 150");
+        Assert.Single(EngineLoop.Roots(), r => r.name == "Explosion(Clone)");
         Assert.Throws<System.InvalidOperationException>(() => Find("Hornet_Turret"));
         Assert.Contains(EngineLoop.Roots(), r => r.tag == "Death");
         Assert.True(Get<Target>("Target1").Hits < 100 && Get<Target>("Target2").Hits < 100);
@@ -246,7 +247,6 @@ public class JobsTest
     public void Turrets()
     {
         GameObject me = Join("wait 30");
-        Quaternion rotor = Find("Turtle_Turret/Turtle/Rotor").transform.rotation;
         Vector3 patrol = Find("Turtle_Turret").transform.forward;
         Stand(-14, 0, -90);
         Lines("wait 40");
@@ -271,7 +271,10 @@ public class JobsTest
         Assert.Throws<System.InvalidOperationException>(() => Find("Hornet_Turret"));
         Assert.Contains(EngineLoop.Roots(), r => r.tag == "Death");
         Lines("wait 400");
-        Assert.NotEqual(rotor, Find("Turtle_Turret/Turtle/Rotor").transform.rotation);
+        Transform rotor = Find("Turtle_Turret/Turtle/Rotor").transform;
+        Vector3 heading = rotor.localRotation * Vector3.forward;
+        Lines("wait 1");
+        Assert.Equal(System.Math.Cos(System.Math.PI / 18), Vector3.Dot(heading, rotor.localRotation * Vector3.forward), 3);
         Assert.True(Vector3.Dot(patrol, Find("Turtle_Turret").transform.forward) < -0.9f);
     }
 
@@ -327,8 +330,8 @@ public class JobsTest
         GameObject me = Join("remote spawn Player 3 1 5", "wait 2");
         GameObject other = Find("Player(Clone)");
         Assert.Equal(2001, other.GetComponent<PhotonView>().viewID);
-        Lines("remote move Player(Clone) 3 1 5", "remote rpc Player(Clone)/NameCanvas/Panel/PlayerNameTag SetText Bob", "wait 60");
-        Assert.Equal(5, other.transform.position.z, 1);
+        Lines("remote move Player(Clone) 3 1 8", "remote rpc Player(Clone)/NameCanvas/Panel/PlayerNameTag SetText Bob", "wait 60");
+        Assert.Equal(8, other.transform.position.z, 1);
         Assert.Equal("Bob", Get<Text>("Player(Clone)/NameCanvas/Panel/PlayerNameTag").text);
         object[] sent = PhotonServer.LastStream(1001);
         Assert.Equal(me.transform.rotation, sent[0]);

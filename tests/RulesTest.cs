@@ -51,7 +51,7 @@ public class RulesTest
     }
 
     [Fact]
-    public void TurretCoreDamageGoesByBulletName()
+    public void TurretDamageGoesByBulletNameAndPart()
     {
         GameObject me = Join();
         me.transform.position = new Vector3(-9, 1, -0.3f);
@@ -65,6 +65,10 @@ public class RulesTest
         Fire();
         Lines("wait 2");
         Assert.Equal(95, core.Health);
+        Lines("axis Mouse_Y 3.22", "wait 1", "axis Mouse_Y 0", "wait 10");
+        Fire();
+        Lines("wait 2");
+        Assert.Throws<System.InvalidOperationException>(() => Find("Hornet_Turret"));
     }
 
     [Fact]
