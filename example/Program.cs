@@ -43,7 +43,7 @@ namespace Example
                     default: Console.WriteLine("unknown command: " + w[0]); break;
                 }
             }
-            catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is InvalidOperationException)
+            catch (Exception e)
             {
                 Console.WriteLine("can't do \"" + line.Trim() + "\": " + e.Message);
             }
