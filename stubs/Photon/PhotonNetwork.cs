@@ -7,7 +7,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
-public enum PhotonTargets { All, Others }
+public enum PhotonTargets { All }
 
 /// <summary>Where the client stands; NetworkManager shows it.</summary>
 public enum ConnectionState { Disconnected, Connecting, JoinedLobby, Joining, Joined }
