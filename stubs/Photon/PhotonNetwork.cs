@@ -109,10 +109,17 @@ public static class PhotonNetwork
     {
         if (room == null) { Debug.LogError("PhotonNetwork.Instantiate of " + prefabName + " outside a room"); return null; }
         if (!prefabs.TryGetValue(prefabName, out GameObject prefab)) { Debug.LogError("PhotonNetwork.Instantiate: no prefab named " + prefabName); return null; }
-        int first = actor * 1000 + views + 1, owner = actor;
-        views += prefab.GetComponentsInChildren<PhotonView>(true).Length;
+        int first = FirstId(actor, ref views, prefab), owner = actor;
         room.Relay(actor, () => Spawn(prefab, position, rotation, owner, first), first);
         return Spawn(prefab, position, rotation, owner, first);
+    }
+
+    /// <summary>The first view id of an actor's next copy of prefab: actor x 1000 + n.</summary>
+    internal static int FirstId(int owner, ref int counter, GameObject prefab)
+    {
+        int first = owner * 1000 + counter + 1;
+        counter += prefab.GetComponentsInChildren<PhotonView>(true).Length;
+        return first;
     }
 
     internal static GameObject Spawn(GameObject prefab, Vector3 position, Quaternion rotation, int owner, int first)

@@ -68,8 +68,7 @@ public static class PhotonServer
     public static void Spawn(GameObject prefab, Vector3 position)
     {
         Room r = SecondRoom();
-        int first = second * 1000 + secondViews + 1, owner = second;
-        secondViews += prefab.GetComponentsInChildren<PhotonView>(true).Length;
+        int first = PhotonNetwork.FirstId(second, ref secondViews, prefab), owner = second;
         r.Relay(second, () => PhotonNetwork.Spawn(prefab, position, Quaternion.identity, owner, first), first);
     }
 

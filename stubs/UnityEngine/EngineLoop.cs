@@ -85,9 +85,7 @@ namespace UnityEngine
         {
             Input.BeginFrame();
             PhotonNetwork.Service();
-            var live = LiveComponents().OfType<Behaviour>().ToList();
-            foreach (Behaviour b in live)
-                if (Runs(b) && !b.started) { b.started = true; Call(b, "Start"); }
+            List<Behaviour> live = StartNew();
             foreach (Behaviour b in live)
                 if (Runs(b) && b.started) Call(b, "Update");
             foreach (Coroutine co in coroutines.ToList())
@@ -102,9 +100,7 @@ namespace UnityEngine
                 if (Time.time >= inv.next && inv.owner.gameObject.activeInHierarchy) { inv.next += inv.rate; Call(inv.owner, inv.method); }
             }
             // Scripts made during Update start before physics can send them a message.
-            live = LiveComponents().OfType<Behaviour>().ToList();
-            foreach (Behaviour b in live)
-                if (Runs(b) && !b.started) { b.started = true; Call(b, "Start"); }
+            live = StartNew();
             foreach (Behaviour b in live)
                 if (Runs(b) && b.started) Call(b, "FixedUpdate");
             Physics.Step();
@@ -116,6 +112,15 @@ namespace UnityEngine
             if (pendingLevel >= 0) { int level = pendingLevel; pendingLevel = -1; LoadNow(level); }
             clock += Time.deltaTime;
             Time.time = (float)clock;
+        }
+
+        /// <summary>Starts the scripts that run and have not started; returns every live script.</summary>
+        static List<Behaviour> StartNew()
+        {
+            List<Behaviour> live = LiveComponents().OfType<Behaviour>().ToList();
+            foreach (Behaviour b in live)
+                if (Runs(b) && !b.started) { b.started = true; Call(b, "Start"); }
+            return live;
         }
 
         static bool Runs(Behaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy; }
