@@ -284,7 +284,6 @@ namespace Example
             };
             wall("NorthWall", 0, 5, 20, 100, 10, 1);
             wall("WestWall", -40, 5, 0, 1, 10, 100);
-            wall("Pillar", -0.25f, 2, -2.5f, 0.3f, 4, 0.3f);
             ground.tag = "Map";
             Add<Spawn>(Make("Spawn1", null, 0, 1, 0));
             Add<Spawn>(Make("Spawn2", null, 10, 1, 0));

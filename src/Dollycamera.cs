@@ -48,7 +48,7 @@ public class Dollycamera : MonoBehaviour
             }
         }
 		//dolly camera script
-		Vector3 TargetPos = transform.parent.parent.TransformPoint(dollyDir * maxDistance);
+		Vector3 TargetPos = transform.parent.TransformPoint(dollyDir * maxDistance);
 			
 		RaycastHit hit;		
 		

@@ -15,8 +15,7 @@ public class Music : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        // When a song ends a random one plays; it can repeat. currentSong is counted but never
-        // used to choose.
+        // When a song ends the next one plays, in turn.
         if (!audio.isPlaying)
         {
             currentSong++;
@@ -25,7 +24,7 @@ public class Music : MonoBehaviour {
                 currentSong = 0;
             }
 
-            audio.clip = songs[Random.Range(0, songs.Length)];
+            audio.clip = songs[currentSong];
             audio.Play();
         }
     }

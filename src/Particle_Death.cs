@@ -35,6 +35,7 @@ public class Particle_Death : MonoBehaviour {
         MyPlayer = GameObject.Find("MyPlayer");
         Hitmark = MyPlayer.transform.FindChild("StatsPanel/HitMark").GetComponent<Image>();
         MyPlayer.transform.FindChild("StatsPanel/HitMark").gameObject.SetActive(true);
+        Hitmark.CrossFadeAlpha(1f, 0f, false);
         Hitmark.CrossFadeAlpha(0f, 0.5f, false);
 
     }

@@ -143,6 +143,12 @@ public class Player_Controller : MonoBehaviour
             Screen.lockCursor = true;
         }
 
+        if (character.isGrounded == true && jump == true)
+        {
+            vermovementSpeed = 15;
+            GetComponent<AudioSource>().PlayOneShot(land_sound);
+
+        }
         if (character.isGrounded == true)
         {
             gravityvel = 0;
@@ -153,12 +159,6 @@ public class Player_Controller : MonoBehaviour
         if (gravity)
         {
             gravityvel += Physics.gravity.y * gravitySpeed * Time.deltaTime * smooth;
-        }
-        if (character.isGrounded == true && jump == true)
-        {
-            vermovementSpeed = 15;
-            GetComponent<AudioSource>().PlayOneShot(land_sound);
-
         }
         if (character.isGrounded == true && vermovementSpeed < 15)
         {

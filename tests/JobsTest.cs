@@ -82,6 +82,7 @@ public class JobsTest
         Assert.Equal(tired - 5, Pc.Stamina, 1);
         Lines("axis Vertical 0", "wait 90");
         Assert.True(me.GetComponent<CharacterController>().isGrounded && !Pc.jump);
+        Assert.Equal(1, Played("MyPlayer", "land"));
         Assert.True(Pc.Stamina > tired - 5);
         float z = me.transform.position.z;
         Lines("axis Vertical -1", "down Run", "wait 1", "up Run", "axis Vertical 0", "wait 12");
@@ -122,7 +123,9 @@ public class JobsTest
     public void Cameras()
     {
         Join("wait 30");
-        Assert.True(Find("MyPlayer/MainCam/Cam3rd/Camera3rd").transform.localPosition.z > -0.9f);
+        Stand(3, 16.5f, 180);
+        Lines("wait 180");
+        Assert.InRange(Find("MyPlayer/MainCam/Cam3rd/Camera3rd").transform.position.z, 19.5f, 19.55f);
         Lines("down POV", "wait 1", "up POV", "down Fire2", "wait 1");
         Assert.True(Get<Camera>("MyPlayer/ScopedCam").enabled);
         Assert.False(Get<Camera>("MyPlayer/FPSCam").enabled);
@@ -187,6 +190,9 @@ public class JobsTest
         Fire();
         Lines("wait 2");
         Assert.Equal(100, Get<Turret_Core>("Hornet_Turret/Hornet/Core").Health);
+        Assert.InRange(Get<Image>("MyPlayer/StatsPanel/HitMark").alpha, 0.8f, 1);
+        Lines("wait 30");
+        Assert.Equal(0, Get<Image>("MyPlayer/StatsPanel/HitMark").alpha);
         Assert.DoesNotContain("Error", Out.ToString());
         Assert.DoesNotContain("Exception", Out.ToString());
     }
@@ -350,7 +356,7 @@ public class JobsTest
         Lines("axis Mouse_Y 100", "wait 3", "axis Mouse_Y 0");
         Assert.Equal(80, Get<Soldier_Animator>("MyPlayer/Soldier").rotation);
         Lines("wait 200");
-        Assert.True(Get<AudioSource>("MyPlayer/Music").played.Count >= 2);
+        Assert.Equal(new[] { "song2", "song1" }, Get<AudioSource>("MyPlayer/Music").played.Select(c => c.name));
     }
 
     [Fact]
