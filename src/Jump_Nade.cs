@@ -37,12 +37,15 @@ public class Jump_Nade : MonoBehaviour {
         // before the teleport.
         if (Nade_Lifetime < 0.5 && Nade_Lifetime > 0.4) {
             Sparkles.enableEmission = true;
-            playercc.gravity = false;
+            if (this.gameObject.tag == "Nade")
+                playercc.gravity = false;
         } 
         if (Nade_Lifetime <= 0)
         {
-            // Gravity must come back before the object is destroyed, or it stays off.
-            playercc.gravity = true;
+            // Gravity must come back before the object is destroyed, or it stays off; only the
+            // thrower's copy switches it.
+            if (this.gameObject.tag == "Nade")
+                playercc.gravity = true;
             GetComponent<PhotonView>().RPC("Jump", PhotonTargets.All);
             Explode();
         }

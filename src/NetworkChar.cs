@@ -11,7 +11,8 @@ public class NetworkChar : Photon.MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-	
+		realPosition = transform.position;
+		realRotation = transform.rotation;
 	}
 	
 	// Update is called once per frame

@@ -28,8 +28,12 @@ public class Turret : MonoBehaviour {
 
 
 		// The player is looked up by name every frame; the turret only tracks the object named
-		// "MyPlayer".
+		// "MyPlayer", and stops tracking while there is none.
 		Player = GameObject.Find ("MyPlayer");
+		if (Player == null) {
+			detected = false;
+			shoot = false;
+		}
 		
 		Turret_Turtle.transform.Translate (Vector3.forward * turret_Speed * Time.deltaTime);
 		// The timer drops by 2 per second, so starting from 15 the patrol turns about every 7

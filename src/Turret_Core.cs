@@ -51,9 +51,10 @@ public class Turret_Core : MonoBehaviour {
 
 		if (nadedamage) {
 			Health -= 150f;
-			// A direct grenade hit damages only the first shield found.
+			// A direct grenade hit damages only the first shield found, if one is left.
 			Turret_Shield shield = transform.parent.parent.GetComponentInChildren<Turret_Shield>();
-			shield.Health -= 25f;
+			if (shield != null)
+				shield.Health -= 25f;
 			nadedamage = false;
 		}
 

@@ -83,8 +83,9 @@ public class Weapon3Bullet : MonoBehaviour {
 		
 		void Explode() {
 				// Gravity is restored before the hook is destroyed, so the player is not left
-				// floating.
-				playercc.gravity = true;
+				// floating; only the "Hook"-tagged copy switched it off.
+				if (gameObject.tag == "Hook")
+					playercc.gravity = true;
 				Destroy(this.gameObject);
 		}
 		

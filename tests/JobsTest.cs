@@ -335,6 +335,7 @@ public class JobsTest
     {
         GameObject me = Join("remote spawn Player 3 1 5", "wait 2");
         GameObject other = Find("Player(Clone)");
+        Assert.True((new Vector3(3, 1, 5) - other.transform.position).magnitude < 0.01f);
         Assert.Equal(2001, other.GetComponent<PhotonView>().viewID);
         Lines("remote move Player(Clone) 3 1 8", "remote rpc Player(Clone)/NameCanvas/Panel/PlayerNameTag SetText Bob", "wait 60");
         Assert.Equal(8, other.transform.position.z, 1);

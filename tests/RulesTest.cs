@@ -72,6 +72,54 @@ public class RulesTest
     }
 
     [Fact]
+    public void TurretsGoOnWithoutThePlayerOrTheShield()
+    {
+        GameObject me = Join();
+        me.transform.position = new Vector3(-14, 1, 0);
+        me.transform.rotation = Quaternion.Euler(0, -90, 0);
+        Turret turret = Get<Turret>("Hornet_Turret");
+        Lines("wait 40");
+        Assert.True(turret.detected);
+        Lines("call MyPlayer TakeDamage 100", "wait 121");
+        Assert.False(turret.detected || turret.shoot);
+        Assert.DoesNotContain("Exception", Out.ToString());
+        me = Find("MyPlayer");
+        me.transform.position = new Vector3(-9, 1, -0.3f);
+        me.transform.rotation = Quaternion.Euler(0, -90, 0);
+        Lines("axis Mouse_Y 1.6", "wait 1", "axis Mouse_Y 0", "wait 30");
+        Fire();
+        Lines("wait 2", "axis Mouse_Y -1.6", "wait 1", "axis Mouse_Y 0");
+        Assert.Throws<System.InvalidOperationException>(() => Find("Hornet_Turret/Hornet/Shield"));
+        me.transform.position = new Vector3(-5, 1, 0);
+        Lines("down 4", "wait 1", "up 4", "down WepSwitch", "wait 1", "up WepSwitch", "wait 30");
+        Fire();
+        Lines("wait 160");
+        Assert.Throws<System.InvalidOperationException>(() => Find("Hornet_Turret"));
+        Assert.DoesNotContain("Exception", Out.ToString());
+    }
+
+    [Fact]
+    public void OthersNadesAndHooksLeaveMyGravity()
+    {
+        const string muzzle = "remote rpc Player(Clone)/Soldier/AnimationPuppet/globalMove01/Joints01/SpineHipsJoint/SpineAbdomenJoint/SpineChestJoint/SpineSternumJoint/r_shoulder/joint2_1/r_uparm/r_elbow/r_botarm/r_wrist/Digital_Rifle/bullet_spawn_point_Rifle ";
+        Join("remote spawn Player -5 1 -5", "wait 2", muzzle + "Weaponeq4", muzzle + "gunshoot");
+        for (int i = 0; i < 40; i++)
+        {
+            Lines("wait 1");
+            Assert.True(Get<Player_Controller>("MyPlayer").gravity);
+        }
+        Find("MyPlayer").transform.position = new Vector3(10, 1, 0);
+        Lines("down 3", "wait 1", "up 3", "wait 2", muzzle + "Weaponeq3", muzzle + "gunshoot", "wait 15");
+        Fire();
+        Lines("wait 5");
+        for (int i = 0; i < 15; i++)
+        {
+            Lines("wait 1");
+            Assert.False(Get<Player_Controller>("MyPlayer").gravity);
+        }
+    }
+
+    [Fact]
     public void OpenRoomIsJoinedWithoutCreatingOne()
     {
         Boot("remote room", "wait 300", "call Canvas ChangeToScene 2", "wait 5");
