@@ -193,6 +193,11 @@ public class JobsTest
         Assert.InRange(Get<Image>("MyPlayer/StatsPanel/HitMark").alpha, 0.8f, 1);
         Lines("wait 30");
         Assert.Equal(0, Get<Image>("MyPlayer/StatsPanel/HitMark").alpha);
+        Stand(0, 0, 0);
+        Lines("down WepSwitch", "wait 1", "up WepSwitch", "wait 100");
+        Fire();
+        Lines("wait 5");
+        Assert.InRange(Get<Target>("Target1").Hits, 0, 45);
         Assert.DoesNotContain("Error", Out.ToString());
         Assert.DoesNotContain("Exception", Out.ToString());
     }

@@ -235,6 +235,7 @@ namespace UnityEngine
             if (own != null)
                 foreach (Collider c in Solids(body.transform.root))
                 {
+                    if (c.GetComponent<Rigidbody>() != null && own.Overlaps(c)) continue; // bodies that start overlapping fly apart
                     float t = c.Cast(own.Center, dir, own.Radius, own.Half);
                     if (t >= 0 && t <= best) { best = t; first = c; }
                 }
