@@ -38,7 +38,8 @@ namespace Example
                     case "axis": Input.SetAxis(w[1].Replace('_', ' '), Num(w[2])); break;
                     case "text": Type(Find(w[1]), string.Join(" ", w.Skip(2))); break;
                     case "call": Call(Find(w[1]), w[2], rest); break;
-                    case "remote": Remote(w); break;
+                    case "slide": Find(w[1]).GetComponent<Slider>().value = Num(w[2]); break;
+                    case "remote": Remote(w, string.Join(" ", w.Skip(4))); break;
                     case "show": Show(w.Length > 1 ? Find(w[1]) : null); break;
                     default: Console.WriteLine("unknown command: " + w[0]); break;
                 }
@@ -95,7 +96,7 @@ namespace Example
             return Convert.ChangeType(arg, type, Inv);
         }
 
-        static void Remote(string[] w)
+        static void Remote(string[] w, string arg)
         {
             switch (w[1])
             {
@@ -103,9 +104,10 @@ namespace Example
                 case "spawn": PhotonServer.Spawn(Scenes.Prefab(w[2]), new Vector3(Num(w[3]), Num(w[4]), Num(w[5]))); break;
                 case "move":
                     GameObject go = Find(w[2]);
-                    PhotonServer.Stream(go.GetComponent<PhotonView>().viewID, go.transform.rotation, new Vector3(Num(w[3]), Num(w[4]), Num(w[5])));
+                    Quaternion turn = w.Length > 6 ? Quaternion.Euler(0, Num(w[6]), 0) : go.transform.rotation;
+                    PhotonServer.Stream(go.GetComponent<PhotonView>().viewID, turn, new Vector3(Num(w[3]), Num(w[4]), Num(w[5])));
                     break;
-                case "rpc": PhotonServer.Rpc(Find(w[2]).GetComponent<PhotonView>().viewID, w[3], w.Skip(4).Select(x => (object)x).ToArray()); break;
+                case "rpc": PhotonServer.Rpc(Find(w[2]).GetComponent<PhotonView>().viewID, w[3], w.Length > 4 ? new object[] { arg } : new object[0]); break;
                 case "destroy": PhotonServer.Destroy(Find(w[2]).GetComponent<PhotonView>().instantiationId); break;
                 default: throw new InvalidOperationException("unknown remote command " + w[1]);
             }
@@ -126,10 +128,18 @@ namespace Example
         {
             if (!go.activeInHierarchy) return;
             string pad = new string(' ', depth * 2);
-            Console.WriteLine(pad + go.name + " [" + go.tag + "] " + go.transform.position);
+            Console.WriteLine(pad + go.name + " [" + go.tag + "] " + go.transform.position + " " + Angles(go.transform.rotation));
             foreach (Component c in go.GetComponents<Component>().Where(c => !(c is Transform)))
                 Console.WriteLine(pad + "  - " + c.GetType().Name + Values(c));
             foreach (GameObject child in Children(go)) Print(child, depth + 1);
+        }
+
+        /// <summary>A rotation as Euler angles in degrees, 0 to 360, in Unity's order (z, then x, then y).</summary>
+        static string Angles(Quaternion q)
+        {
+            Vector3 f = q * Vector3.forward, r = q * new Vector3(1, 0, 0), u = q * Vector3.up;
+            Func<double, string> deg = a => ((a * 180 / Math.PI + 360) % 360).ToString("0.#", Inv);
+            return "rot(" + deg(Math.Asin(Mathf.Clamp(-f.y, -1, 1))) + ", " + deg(Math.Atan2(f.x, f.z)) + ", " + deg(Math.Atan2(r.y, u.y)) + ")";
         }
 
         static string Values(Component c)
@@ -141,11 +151,13 @@ namespace Example
                 foreach (MemberInfo m in t.GetFields(flags).Cast<MemberInfo>().Concat(t.GetProperties(flags)))
                 {
                     System.Type type = m is FieldInfo f ? f.FieldType : ((PropertyInfo)m).PropertyType;
-                    if (!(type.IsPrimitive || type.IsEnum || type == typeof(string))) continue;
+                    bool asset = typeof(Material).IsAssignableFrom(type) || typeof(AudioClip).IsAssignableFrom(type) || typeof(Texture).IsAssignableFrom(type);
+                    if (!(type.IsPrimitive || type.IsEnum || type == typeof(string) || asset || type == typeof(List<AudioClip>))) continue;
                     object v;
                     try { v = m is FieldInfo fi ? fi.GetValue(c) : ((PropertyInfo)m).GetValue(c); }
                     catch (TargetInvocationException) { continue; }
-                    text += " " + m.Name + "=" + (v is float x ? x.ToString("0.##", Inv) : v is string s ? "\"" + s.Replace("\n", "\\n") + "\"" : v);
+                    text += " " + m.Name + "=" + (v is float x ? x.ToString("0.##", Inv) : v is string s ? "\"" + s.Replace("\n", "\\n") + "\""
+                        : v is UnityEngine.Object o ? o.name : v is List<AudioClip> l ? string.Join(",", l.Select(clip => clip == null ? "none" : clip.name)) : v);
                 }
             }
             return text;

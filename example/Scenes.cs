@@ -222,6 +222,7 @@ namespace Example
             NetworkChar sync = Add<NetworkChar>(p);
             Add<PhotonView>(p, v => v.observed = sync);
             Add<Character_stats>(p);
+            Add<Score>(p);
             return EngineLoop.Prefab(p);
         }
 

@@ -31,8 +31,7 @@ public class JobsTest
         Assert.False(Get<Menu>("Canvas/MainMenu").IsOpen);
         Assert.False(Get<CanvasGroup>("Canvas/MainMenu").interactable);
         Assert.True(Get<CanvasGroup>("Canvas/OptionsMenu").blocksRaycasts);
-        Get<Slider>("Canvas/OptionsMenu/Slider").value = 42.6f;
-        Lines("wait 1");
+        Lines("slide Canvas/OptionsMenu/Slider 42.6", "wait 1");
         Assert.Equal("43", Get<Text>("Canvas/OptionsMenu/Slider/Handle/Text").text);
         Lines("call Canvas ChangeToScene 2", "wait 1");
         Assert.Equal("Arena", EngineLoop.sceneName);
@@ -318,6 +317,8 @@ public class JobsTest
         Lines("down Return", "wait 1", "up Return");
         Assert.False(input.interactable);
         Assert.True(me.GetComponent<CharacterController>().enabled);
+        Lines("remote rpc SceneCam/Chat_Camera/StatsPanel/Chat AddChatEvent_RPC Bob: two words", "wait 1");
+        Assert.EndsWith("Alice: line9\nBob: two words\n", chat.text);
         Lines("wait 600");
         Assert.Equal(0, Get<Image>("SceneCam/Chat_Camera/StatsPanel/Chat").alpha);
         Assert.Equal(0, input.image.alpha);
@@ -342,8 +343,9 @@ public class JobsTest
         GameObject other = Find("Player(Clone)");
         Assert.True((new Vector3(3, 1, 5) - other.transform.position).magnitude < 0.01f);
         Assert.Equal(2001, other.GetComponent<PhotonView>().viewID);
-        Lines("remote move Player(Clone) 3 1 8", "remote rpc Player(Clone)/NameCanvas/Panel/PlayerNameTag SetText Bob", "wait 60");
+        Lines("remote move Player(Clone) 3 1 8 90", "remote rpc Player(Clone)/NameCanvas/Panel/PlayerNameTag SetText Bob", "wait 60");
         Assert.Equal(8, other.transform.position.z, 1);
+        Assert.Equal(1, (other.transform.rotation * Vector3.forward).x, 2);
         Assert.Equal("Bob", Get<Text>("Player(Clone)/NameCanvas/Panel/PlayerNameTag").text);
         object[] sent = PhotonServer.LastStream(1001);
         Assert.Equal(me.transform.rotation, sent[0]);
@@ -372,9 +374,8 @@ public class JobsTest
         Get<Character_stats>("MyPlayer").Health = 70;
         Lines("call MyPlayer SetHealth 0");
         Assert.Equal(100, Get<Character_stats>("MyPlayer").Health);
-        Score score = new GameObject("Score").AddComponent<Score>();
-        Lines("call Score KillConfirmed 5", "call Score KillConfirmed 2");
-        Assert.Equal(7, score.points);
+        Lines("call MyPlayer KillConfirmed 5", "call MyPlayer KillConfirmed 2");
+        Assert.Equal(7, Get<Score>("MyPlayer").points);
     }
 
     [Fact]

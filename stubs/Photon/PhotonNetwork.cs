@@ -162,7 +162,8 @@ public static class PhotonNetwork
             ParameterInfo[] ps = m.GetParameters();
             object[] converted = args.Select((a, i) => i < ps.Length && a is string s && ps[i].ParameterType != typeof(string)
                 ? Convert.ChangeType(s, ps[i].ParameterType, System.Globalization.CultureInfo.InvariantCulture) : a).ToArray();
-            EngineLoop.Call(script, method, converted);
+            if (!EngineLoop.Call(script, method, converted))
+                Debug.LogError("RPC " + method + " on " + view.name + " doesn't take " + args.Length + " argument(s)");
         }
         if (!found) Debug.LogError("PhotonView " + view.viewID + " on " + view.name + " has no method " + method + " marked [RPC]");
     }
