@@ -8,15 +8,7 @@ using static Play;
 /// <summary>One test a job, played through the start's input lines.</summary>
 public class JobsTest
 {
-    static Player_Controller Pc { get { return Get<Player_Controller>("MyPlayer"); } }
-    static Shooting Gun { get { return Find("MyPlayer").GetComponentInChildren<Shooting>(); } }
     static int Played(string path, string clip) { return Get<AudioSource>(path).played.Count(c => c != null && c.name == clip); }
-    static void Stand(float x, float z, float yaw)
-    {
-        Find("MyPlayer").transform.position = new Vector3(x, 1, z);
-        Find("MyPlayer").transform.rotation = Quaternion.Euler(0, yaw, 0);
-    }
-    static void Fire() { Lines("down Fire1", "wait 1", "up Fire1", "wait 1"); }
 
     [Fact]
     public void SplashAndMenus()

@@ -6,9 +6,6 @@ using static Play;
 /// <summary>The rules, branches and error paths that the jobs rest on.</summary>
 public class RulesTest
 {
-    static Shooting Gun { get { return Find("MyPlayer").GetComponentInChildren<Shooting>(); } }
-    static void Fire() { Lines("down Fire1", "wait 1", "up Fire1", "wait 1"); }
-
     [Fact]
     public void EmptyClipReloadsByItself()
     {
@@ -40,7 +37,7 @@ public class RulesTest
     public void NadesNeverReload()
     {
         Join();
-        Find("MyPlayer").transform.position = new Vector3(10, 1, 0);
+        Stand(10, 0, 0);
         Lines("down 4", "wait 1", "up 4", "wait 2");
         Fire();
         Lines("wait 70");
@@ -53,9 +50,8 @@ public class RulesTest
     [Fact]
     public void TurretDamageGoesByBulletNameAndPart()
     {
-        GameObject me = Join();
-        me.transform.position = new Vector3(-9, 1, -0.3f);
-        me.transform.rotation = Quaternion.Euler(0, -90, 0);
+        Join();
+        Stand(-9, -0.3f, -90);
         Turret_Core core = Get<Turret_Core>("Hornet_Turret/Hornet/Core");
         Lines("down 2", "wait 1", "up 2", "wait 2");
         Fire();
@@ -74,23 +70,20 @@ public class RulesTest
     [Fact]
     public void TurretsGoOnWithoutThePlayerOrTheShield()
     {
-        GameObject me = Join();
-        me.transform.position = new Vector3(-14, 1, 0);
-        me.transform.rotation = Quaternion.Euler(0, -90, 0);
+        Join();
+        Stand(-14, 0, -90);
         Turret turret = Get<Turret>("Hornet_Turret");
         Lines("wait 40");
         Assert.True(turret.detected);
         Lines("call MyPlayer TakeDamage 100", "wait 121");
         Assert.False(turret.detected || turret.shoot);
         Assert.DoesNotContain("Exception", Out.ToString());
-        me = Find("MyPlayer");
-        me.transform.position = new Vector3(-9, 1, -0.3f);
-        me.transform.rotation = Quaternion.Euler(0, -90, 0);
+        Stand(-9, -0.3f, -90);
         Lines("axis Mouse_Y 1.6", "wait 1", "axis Mouse_Y 0", "wait 30");
         Fire();
         Lines("wait 2", "axis Mouse_Y -1.6", "wait 1", "axis Mouse_Y 0");
         Assert.Throws<System.InvalidOperationException>(() => Find("Hornet_Turret/Hornet/Shield"));
-        me.transform.position = new Vector3(-5, 1, 0);
+        Stand(-5, 0, -90);
         Lines("down 4", "wait 1", "up 4", "down WepSwitch", "wait 1", "up WepSwitch", "wait 30");
         Fire();
         Lines("wait 160");
@@ -106,16 +99,16 @@ public class RulesTest
         for (int i = 0; i < 40; i++)
         {
             Lines("wait 1");
-            Assert.True(Get<Player_Controller>("MyPlayer").gravity);
+            Assert.True(Pc.gravity);
         }
-        Find("MyPlayer").transform.position = new Vector3(10, 1, 0);
+        Stand(10, 0, 0);
         Lines("down 3", "wait 1", "up 3", "wait 2", muzzle + "Weaponeq3", muzzle + "gunshoot", "wait 15");
         Fire();
         Lines("wait 5");
         for (int i = 0; i < 15; i++)
         {
             Lines("wait 1");
-            Assert.False(Get<Player_Controller>("MyPlayer").gravity);
+            Assert.False(Pc.gravity);
         }
     }
 
