@@ -39,7 +39,7 @@ namespace Example
                     case "text": Type(Find(w[1]), string.Join(" ", w.Skip(2))); break;
                     case "call": Call(Find(w[1]), w[2], rest); break;
                     case "slide": Find(w[1]).GetComponent<Slider>().value = Num(w[2]); break;
-                    case "remote": Remote(w, string.Join(" ", w.Skip(4))); break;
+                    case "remote": Remote(w); break;
                     case "show": Show(w.Length > 1 ? Find(w[1]) : null); break;
                     default: Console.WriteLine("unknown command: " + w[0]); break;
                 }
@@ -96,7 +96,7 @@ namespace Example
             return Convert.ChangeType(arg, type, Inv);
         }
 
-        static void Remote(string[] w, string arg)
+        static void Remote(string[] w)
         {
             switch (w[1])
             {
@@ -107,7 +107,7 @@ namespace Example
                     Quaternion turn = w.Length > 6 ? Quaternion.Euler(0, Num(w[6]), 0) : go.transform.rotation;
                     PhotonServer.Stream(go.GetComponent<PhotonView>().viewID, turn, new Vector3(Num(w[3]), Num(w[4]), Num(w[5])));
                     break;
-                case "rpc": PhotonServer.Rpc(Find(w[2]).GetComponent<PhotonView>().viewID, w[3], w.Length > 4 ? new object[] { arg } : new object[0]); break;
+                case "rpc": PhotonServer.Rpc(Find(w[2]).GetComponent<PhotonView>().viewID, w[3], w.Length > 4 ? new object[] { string.Join(" ", w.Skip(4)) } : new object[0]); break;
                 case "destroy": PhotonServer.Destroy(Find(w[2]).GetComponent<PhotonView>().instantiationId); break;
                 default: throw new InvalidOperationException("unknown remote command " + w[1]);
             }
