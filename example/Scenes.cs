@@ -144,7 +144,7 @@ namespace Example
             Add<NetworkName>(tag);
 
             GameObject mainCam = Hidden(Make("MainCam", p, 0, 0.6f));
-            GameObject cam3rd = Make("Camera3rd", Make("Cam3rd", mainCam, -0.48f, 0.437f, -2.5f), 0, 0, -1);
+            GameObject cam3rd = Make("Camera3rd", Make("Cam3rd", mainCam, 0.48f, 0.437f, -2.5f), 0, 0, -1);
             cam3rd.tag = "MainCamera";
             Camera third = Add<Camera>(cam3rd);
             Add<Dollycamera>(cam3rd);

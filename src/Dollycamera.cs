@@ -34,17 +34,17 @@ public class Dollycamera : MonoBehaviour
         //shoulder swap
 		if (Input.GetKeyDown(KeyCode.Z))
         {
-            if (shoulderswitch==false)
+            if (shoulderswitch)
             {
                 // Z moves the pivot to the other shoulder; the X offset is mirrored, 0.48 to
                 // -0.48.
                 transform.parent.localPosition = new Vector3(-0.48f, 0.437f, -2.5f);
-                shoulderswitch = true;
+                shoulderswitch = false;
             }
             else
             {
                 transform.parent.localPosition = new Vector3(0.48f, 0.437f, -2.5f);
-                shoulderswitch = false;
+                shoulderswitch = true;
             }
         }
 		//dolly camera script

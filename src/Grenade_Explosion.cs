@@ -10,6 +10,7 @@ public class Grenade_Explosion : MonoBehaviour {
     public float radius = 10f;
     public Collider[] colliders;
     public LayerMask enemyLayer;
+    private bool exploded = false;
 
     void Start () {
         // Turns the layer index into a bitmask, so OverlapSphere only returns Enemy-layer
@@ -24,11 +25,11 @@ public class Grenade_Explosion : MonoBehaviour {
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.tag == "Enemy" || other.gameObject.tag == "Hornet" || other.gameObject.tag == "Turtle" || other.gameObject.tag == "Player")
+        if (!exploded && (other.gameObject.tag == "Enemy" || other.gameObject.tag == "Hornet" || other.gameObject.tag == "Turtle" || other.gameObject.tag == "Player"))
         {
 
-            // Every trigger entry searches again, so one target can be hit once per entering
-            // collider.
+            // Only the first entry searches, so each target in the radius is hit once.
+            exploded = true;
             colliders = Physics.OverlapSphere(this.transform.position, radius, enemyLayer);
             foreach (Collider coll in colliders)
             {

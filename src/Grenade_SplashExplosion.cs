@@ -9,6 +9,7 @@ public class Grenade_SplashExplosion : MonoBehaviour {
     public float radius = 25f;
     public Collider[] colliders;
     public LayerMask enemyLayer;
+    private bool exploded = false;
 
     // Use this for initialization
     void Start () {
@@ -23,9 +24,10 @@ public class Grenade_SplashExplosion : MonoBehaviour {
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.tag == "Enemy" || other.gameObject.tag == "Hornet" || other.gameObject.tag == "Turtle" || other.gameObject.tag == "Player")
+        if (!exploded && (other.gameObject.tag == "Enemy" || other.gameObject.tag == "Hornet" || other.gameObject.tag == "Turtle" || other.gameObject.tag == "Player"))
         {
 
+            exploded = true;
             colliders = Physics.OverlapSphere(this.transform.position, radius, enemyLayer);
             foreach (Collider coll in colliders)
             {

@@ -28,7 +28,7 @@ public class NetworkChar : Photon.MonoBehaviour {
 		}
 
 		// Moves 15% of the remaining gap per frame, so the speed depends on the frame rate.
-		transform.position = Vector3.Slerp(transform.position, realPosition, 0.15f);
+		transform.position = Vector3.Lerp(transform.position, realPosition, 0.15f);
         transform.rotation = Quaternion.Slerp(transform.rotation, realRotation, 0.15f);
         }
     }

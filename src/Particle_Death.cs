@@ -33,6 +33,9 @@ public class Particle_Death : MonoBehaviour {
     void hitmarker()
     {
         MyPlayer = GameObject.Find("MyPlayer");
+        // No marker while the local player is away, as during the respawn delay.
+        if (MyPlayer == null)
+            return;
         Hitmark = MyPlayer.transform.FindChild("StatsPanel/HitMark").GetComponent<Image>();
         MyPlayer.transform.FindChild("StatsPanel/HitMark").gameObject.SetActive(true);
         Hitmark.CrossFadeAlpha(1f, 0f, false);
@@ -46,7 +49,8 @@ public class Particle_Death : MonoBehaviour {
         if (transform.tag == "Bullet")
         {
             MyPlayer = GameObject.Find("MyPlayer");
-            MyPlayer.transform.FindChild("StatsPanel/HitMark").gameObject.SetActive(false);
+            if (MyPlayer != null)
+                MyPlayer.transform.FindChild("StatsPanel/HitMark").gameObject.SetActive(false);
         }
         Destroy(this.gameObject);
     }

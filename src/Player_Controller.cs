@@ -81,7 +81,8 @@ public class Player_Controller : MonoBehaviour
 
     void Update()
     {
-        Screen.lockCursor = true;
+        // The cursor stays free while the quit menu is open, so it can be clicked.
+        Screen.lockCursor = !this.transform.FindChild("StatsPanel/Quit").gameObject.activeSelf;
 
         StaminaSlider.value = Stamina;
         HealthSlider.value = Health;

@@ -397,7 +397,9 @@ public class Shooting : Photon.MonoBehaviour
 		//Cant shoot while ammo = 0
 		if (bullets < 1) {
 			Canfire = false;
-			autoreload = true;
+			// Nades never reload, so an empty nade slot leaves autoreload as it is.
+			if (weapon4equip == false && weapon7equip == false)
+				autoreload = true;
 		}
 
 		//Scoping button

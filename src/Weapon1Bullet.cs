@@ -6,6 +6,7 @@ public class Weapon1Bullet : MonoBehaviour {
 	public float damage = 35.0f;
 	private ParticleSystem explosionPrefab;
 	private ParticleSystem hitPrefab;
+	private bool BOOM = true;
 	
 	// Use this for initialization
 	void Start () {
@@ -20,10 +21,10 @@ public class Weapon1Bullet : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		Bullet_Lifetime -= Time.deltaTime;
-		// Spawns an explosion copy each frame while lifetime is between 0.1 and 0.2, so more than
-		// one can appear.
-		if (Bullet_Lifetime > 0.1 && Bullet_Lifetime < 0.2)
+		// Spawns one explosion copy once lifetime is between 0.1 and 0.2.
+		if (Bullet_Lifetime > 0.1 && Bullet_Lifetime < 0.2 && BOOM == true)
 		{
+			BOOM = false;
 			explosionPrefab.enableEmission = true;
 
 			

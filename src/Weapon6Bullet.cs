@@ -6,6 +6,7 @@ public class Weapon6Bullet : MonoBehaviour {
 	public float damage = 10.0f;
 	private ParticleSystem explosionPrefab;
 	private ParticleSystem hitPrefab;
+	private bool BOOM = true;
 
 	// Use this for initialization
 	void Start () {
@@ -22,7 +23,8 @@ public class Weapon6Bullet : MonoBehaviour {
 		Bullet_Lifetime -= Time.deltaTime;
 		// The bounds are inclusive here, unlike the other bullets; with a 0.5 lifetime this window
 		// starts 0.3 seconds in.
-		if (Bullet_Lifetime >= 0.1 && Bullet_Lifetime <= 0.2) {
+		if (Bullet_Lifetime >= 0.1 && Bullet_Lifetime <= 0.2 && BOOM == true) {
+						BOOM = false;
 						explosionPrefab.enableEmission = true;
 			
 			

@@ -83,8 +83,9 @@ public class JobsTest
         Assert.False(Pc.dash);
         Lines("axis Mouse_Y 100", "wait 3", "axis Mouse_Y 0");
         Assert.Equal(Quaternion.Euler(-80, 0, 0), Find("MyPlayer/MainCam").transform.localRotation);
-        Lines("down Escape", "wait 1");
+        Lines("down Escape", "wait 2");
         Assert.True(Find("MyPlayer/StatsPanel/Quit").activeSelf);
+        Assert.False(Screen.lockCursor);
         Assert.False(me.GetComponent<CharacterController>().enabled);
         Lines("up Escape", "wait 1");
         Assert.True(me.GetComponent<CharacterController>().enabled);
@@ -101,12 +102,15 @@ public class JobsTest
         Assert.False(Get<GlitchEffect>("MyPlayer/UICAM").enabled);
         Lines("call MyPlayer TakeDamage 50", "wait 130");
         Assert.InRange(Played("MyPlayer", "healthlow"), 2, 3);
-        Lines("call MyPlayer TakeDamage 20", "wait 1");
+        Stand(0, -30, 0);
+        Lines("down Fire1", "wait 1", "up Fire1", "call MyPlayer TakeDamage 20", "wait 1");
         Assert.Throws<System.InvalidOperationException>(() => Find("MyPlayer"));
         Assert.NotNull(Find("Death_Flash(Clone)"));
         Assert.True(Find("StandbyCamera").activeSelf);
         Lines("wait 121");
         Assert.Equal(100, Pc.Health);
+        Assert.DoesNotContain(EngineLoop.Roots(), r => r.name == "Explosion Hit(Clone)");
+        Assert.DoesNotContain("Exception", Out.ToString());
         Assert.False(Find("StandbyCamera").activeSelf);
     }
 
@@ -126,7 +130,7 @@ public class JobsTest
         Assert.True(Get<Camera>("MyPlayer/MainCam/Camera3rdzoom").enabled && !Get<Camera>("MyPlayer/MainCam/Cam3rd/Camera3rd").enabled);
         Lines("up Fire2", "down Z", "wait 1");
         Assert.Equal(-0.398f, Find("MyPlayer/MainCam/Camera3rdzoom").transform.localPosition.x);
-        Assert.Equal(0.48f, Find("MyPlayer/MainCam/Cam3rd").transform.localPosition.x);
+        Assert.Equal(-0.48f, Find("MyPlayer/MainCam/Cam3rd").transform.localPosition.x);
         Assert.Equal(Get<Camera>("MyPlayer/MainCam/Cam3rd/Camera3rd"), Camera.main);
     }
 
@@ -170,6 +174,11 @@ public class JobsTest
     public void Bullets()
     {
         Join();
+        Stand(0, 0, 180);
+        Fire();
+        Lines("wait 80");
+        Assert.Single(EngineLoop.Roots(), r => r.name == "Trail(Clone)");
+        Stand(0, 0, 0);
         Fire();
         Lines("wait 1");
         Assert.Equal(65, Get<Target>("Target1").Hits);
@@ -233,7 +242,7 @@ public class JobsTest
     [Fact]
     public void Grenade()
     {
-        Join();
+        Join("remote spawn Player -14 1 4", "wait 2");
         Stand(-5, 0, -90);
         Lines("down 4", "wait 1", "up 4", "down WepSwitch", "wait 1", "up WepSwitch", "wait 2");
         Fire();
@@ -243,6 +252,7 @@ public class JobsTest
         Assert.Contains(EngineLoop.Roots(), r => r.tag == "Death");
         Assert.True(Get<Target>("Target1").Hits < 100 && Get<Target>("Target2").Hits < 100);
         Assert.Equal(150, Get<Turret_Core>("Turtle_Turret/Turtle/Shell/Core").Health);
+        Assert.Equal(-20, Get<Player_Controller>("Player(Clone)").Health);
     }
 
     [Fact]

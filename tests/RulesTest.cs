@@ -38,13 +38,16 @@ public class RulesTest
     {
         Join();
         Stand(10, 0, 0);
-        Lines("down 4", "wait 1", "up 4", "wait 2");
+        Fire();
+        Lines("down 4", "wait 1", "up 4", "wait 30");
         Fire();
         Lines("wait 70");
         Fire();
         Lines("wait 70", "down Reload", "wait 1", "up Reload", "wait 200");
         Assert.Equal(0, Gun.weapon4bullets);
         Assert.False(Gun.Canfire);
+        Lines("down 1", "wait 1", "up 1", "wait 10");
+        Assert.Equal(29, Gun.weapon1bullets);
     }
 
     [Fact]

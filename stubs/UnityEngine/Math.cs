@@ -27,18 +27,6 @@ namespace UnityEngine
         public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
         public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp(t, 0, 1); return a + (b - a) * t; }
-        /// <summary>Spherical interpolation of directions and lengths, as Unity's.</summary>
-        public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
-        {
-            t = Mathf.Clamp(t, 0, 1);
-            float la = a.magnitude, lb = b.magnitude;
-            if (la < 1e-5f || lb < 1e-5f) return Lerp(a, b, t);
-            Vector3 na = a / la, nb = b / lb;
-            float angle = (float)Math.Acos(Mathf.Clamp(Dot(na, nb), -1, 1));
-            if (angle < 1e-4f) return Lerp(a, b, t);
-            Vector3 dir = (na * (float)Math.Sin((1 - t) * angle) + nb * (float)Math.Sin(t * angle)) / (float)Math.Sin(angle);
-            return dir.normalized * (la + (lb - la) * t);
-        }
         public override string ToString() { return "(" + x.ToString("F2") + ", " + y.ToString("F2") + ", " + z.ToString("F2") + ")"; }
     }
 
