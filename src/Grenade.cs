@@ -26,7 +26,7 @@ public class Grenade : MonoBehaviour {
             // several frames.
             if (BOOM == true)
             {
-                GameObject explosion = Instantiate(explosionPrefab, transform.position, transform.rotation) as GameObject;
+                Instantiate(explosionPrefab, transform.position, transform.rotation);
                 BOOM = false;
             }
             transform.FindChild("BOOM").gameObject.SetActive(true);

@@ -31,7 +31,6 @@ public class Jump_Nade : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        CharacterController cc = GetComponent<CharacterController>();
         Nade_Lifetime -= Time.deltaTime;
         // Between 0.5 and 0.4 seconds left, gravity is turned off so the player doesn't drop
         // before the teleport.

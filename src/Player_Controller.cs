@@ -433,7 +433,7 @@ public class Player_Controller : MonoBehaviour
                 netMan.respawnTimer = 2;
                 netMan.standbyCamera.SetActive(true);
                 netMan.chatCamera.SetActive(false);
-                GameObject DeathFlash = PhotonNetwork.Instantiate("Death_Flash", this.transform.position, this.transform.rotation, 0);
+                PhotonNetwork.Instantiate("Death_Flash", this.transform.position, this.transform.rotation, 0);
 
                 PhotonNetwork.Destroy(gameObject);
             }

@@ -24,8 +24,6 @@ public class Turret_Core : MonoBehaviour {
 		if (transform.tag == "Hornet") {
 				Turret_Parent = transform.parent.parent.gameObject;
 		}
-		ParticleSystem ps;
-		ps = GetComponent<ParticleSystem>();
 		// Electricity stays off until health falls below 125.
 		Electricity.enableEmission = false;
 	}

@@ -27,10 +27,6 @@ public class Weapon3Bullet : MonoBehaviour {
 		
 		// Update is called once per frame
 		void Update () {
-				// These locals hide the fields, so the fields set in Start are the ones used
-				// elsewhere.
-				CharacterController _characterController = GetComponent<CharacterController>() ;
-				Player_Controller playercc = GetComponent<Player_Controller>();
 				Bullet_Lifetime -= Time.deltaTime;
 		if(playerContact) {
 			MoveTowardsTarget(Targetpoint);

@@ -28,7 +28,7 @@ public class Weapon5Bullet : MonoBehaviour {
 			explosionPrefab.enableEmission = true;
 			
 			
-			ParticleSystem newBoom = Instantiate(explosionPrefab, transform.position, transform.rotation) as ParticleSystem;
+			Instantiate(explosionPrefab, transform.position, transform.rotation);
 			
 			
 			

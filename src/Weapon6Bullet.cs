@@ -29,7 +29,7 @@ public class Weapon6Bullet : MonoBehaviour {
 			
 			
 			
-						ParticleSystem newBoom = Instantiate (explosionPrefab, transform.position, transform.rotation) as ParticleSystem;
+						Instantiate (explosionPrefab, transform.position, transform.rotation);
 			
 			
 			
