@@ -5,7 +5,6 @@ using UnityEngine;
 /// </summary>
 public class Motionbluroff : MonoBehaviour {
 
-    public Motionbluroff() {}
     // Use this for initialization
     void Start () {
 	

@@ -93,9 +93,9 @@ public class Player_Controller : MonoBehaviour
         transform.Rotate(0, rotLeftRight, 0);
         rotationUD -= Input.GetAxis("Mouse Y") / 2 * mouseSensitivity;
         rotationUD = Mathf.Clamp(rotationUD, -updownLimitrage, updownLimitrage);
-        transform.FindChild("MainCam").transform.transform.localRotation = Quaternion.Euler(rotationUD, 0, 0);
-        transform.FindChild("FPSCam").transform.transform.localRotation = Quaternion.Euler(rotationUD, 0, 0);
-        transform.FindChild("ScopedCam").transform.transform.localRotation = Quaternion.Euler(rotationUD, 0, 0);
+        transform.FindChild("MainCam").localRotation = Quaternion.Euler(rotationUD, 0, 0);
+        transform.FindChild("FPSCam").localRotation = Quaternion.Euler(rotationUD, 0, 0);
+        transform.FindChild("ScopedCam").localRotation = Quaternion.Euler(rotationUD, 0, 0);
 
         if (damageMarkerTimerbool)
         {
@@ -406,7 +406,7 @@ public class Player_Controller : MonoBehaviour
                 PlayerBase playerBase = GameObject.Find("_SCRIPTS").GetComponent<PlayerBase>();
                 MyPlayer = GameObject.Find("MyPlayer");
                 playerNameTag = MyPlayer.transform.FindChild("NameCanvas/Panel/PlayerNameTag").GetComponent<Text>();
-                killingPlayer = playerNameTag.text; ;
+                killingPlayer = playerNameTag.text;
                 playerBase.GetComponent<PhotonView>().RPC("RegisterKill", PhotonTargets.All, killingPlayer);
 
                 GetComponent<AudioSource>().PlayOneShot(points_sound);

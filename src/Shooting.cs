@@ -458,8 +458,8 @@ public class Shooting : Photon.MonoBehaviour
 			// The ray starts at this object and follows the camera's forward direction, so the gun
 			// turns toward whatever lies in the camera's line of sight. If nothing is hit, it aims
 			// at Aim instead.
-			Vector3 rayOrigin = Camera.main.transform.forward;
-			if (Physics.Raycast (transform.position, rayOrigin, out hit)) {
+			Vector3 rayDirection = Camera.main.transform.forward;
+			if (Physics.Raycast (transform.position, rayDirection, out hit)) {
 				lookPos = hit.point;
 				transform.LookAt (lookPos);
 			} else {
